@@ -1,0 +1,9 @@
+public enum XYZ
+{
+    X,
+    MinusX,
+    Y,
+    MinusY,
+    Z,
+    MinusZ
+}
