@@ -189,13 +189,13 @@ namespace UnityEngine
             released = new HashSet<KeyCode>(keys);
             inFrame = true;
             var waiting = routines.ToArray();
-            var live = Behaviours().Where(b => b.isLive).ToArray();
-            foreach (var b in live.Where(b => !b.started))
+            // A script that another's Start turns on starts in the same frame.
+            for (Behaviour b; (b = Behaviours().FirstOrDefault(x => x.isLive && !x.started)) != null;)
             {
                 b.started = true;
                 b.Call("Start");
             }
-            foreach (var b in live.Where(b => b.isLive)) b.Call("Update");
+            foreach (var b in Behaviours().Where(x => x.started)) if (b.isLive) b.Call("Update");
             foreach (var r in waiting)
             {
                 if (r.owner == null || !r.owner.gameObject.activeSelf) r.done = true;
