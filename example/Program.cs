@@ -117,7 +117,7 @@ public static class Program
         Add<AddTrack>(Make("Track1"));
         Add<AddTrack>(Make("Track2"));
 
-        var timer = Make("Timer");
+        var timer = Make("Timer", active: false);
         Add<Chronometer>(Make("Chronometer"), "textTime", Add<TMP_Text>(timer));
         var pauseMenu = Make("PauseMenu");
         Add<MenuPauseGUI>(pauseMenu, "player", movement, "characterMovement", character, "menuPauseGUI", Make("PausePanel"),
