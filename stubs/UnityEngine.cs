@@ -190,10 +190,13 @@ namespace UnityEngine
             inFrame = true;
             var waiting = routines.ToArray();
             // A script that another's Start turns on starts in the same frame.
-            for (Behaviour b; (b = Behaviours().FirstOrDefault(x => x.isLive && !x.started)) != null;)
+            for (Behaviour[] toStart; (toStart = Behaviours().Where(x => x.isLive && !x.started).ToArray()).Length > 0;)
             {
-                b.started = true;
-                b.Call("Start");
+                foreach (var b in toStart.Where(x => x.isLive))
+                {
+                    b.started = true;
+                    b.Call("Start");
+                }
             }
             foreach (var b in Behaviours().Where(x => x.started)) if (b.isLive) b.Call("Update");
             foreach (var r in waiting)
