@@ -25,11 +25,11 @@ public class PauseController : MonoBehaviour
     {
         if (Input.GetKeyUp(KeyCode.Escape)) {
             menuPauseGUI.SetActive(!menuPauseGUI.activeSelf);
-            // The timer flips with the menu only when "UseTimer" is 1, so it hides while the menu
-            // is open.
-            if (PlayerPrefs.HasKey("UseTimer") && PlayerPrefs.GetInt("UseTimer") == 1) {
-                timer.SetActive(!timer.activeSelf);
-            }
+        }
+        // The timer follows the menu only when "UseTimer" is 1, so it hides while the menu is
+        // open, however the menu was closed.
+        if (PlayerPrefs.HasKey("UseTimer") && PlayerPrefs.GetInt("UseTimer") == 1) {
+            timer.SetActive(!menuPauseGUI.activeSelf);
         }
     }
 }

@@ -290,7 +290,7 @@ public class GameTests
     }
 
     [Fact]
-    public void PauseFlipsTheTimerOnlyWhenUseTimerIsOne()
+    public void PauseHidesTheTimerOnlyWhenUseTimerIsOne()
     {
         PlayerPrefs.SetInt("UseTimer", 0);
         Level();
@@ -302,6 +302,10 @@ public class GameTests
         Assert.False(Obj("Timer").activeSelf);
         Play("press Escape");
         Assert.True(Obj("Timer").activeSelf);
+        Play("press Escape", "click PauseMenu Resume", "wait 0.02");
+        Assert.True(Obj("Timer").activeSelf);
+        Play("press Escape");
+        Assert.False(Obj("Timer").activeSelf);
     }
 
     [Fact]
