@@ -16,8 +16,8 @@ public class PauseController : MonoBehaviour
         // called on null.
         menuPauseGUIComponent.windSFX = GameObject.FindGameObjectWithTag("Wind").GetComponent<AudioSource>();
         menuPauseGUIComponent.musicPlayer = GameObject.FindGameObjectWithTag("MusicManager").GetComponent<SS_MusicManager>();
-        foreach (var play in GameObject.FindGameObjectsWithTag("AreaSound")) {
-            menuPauseGUIComponent.areas.Add(play.GetComponent<AudioSource>());
+        foreach (var areaSound in GameObject.FindGameObjectsWithTag("AreaSound")) {
+            menuPauseGUIComponent.areas.Add(areaSound.GetComponent<AudioSource>());
         }
     }
     // Update is called once per frame

@@ -13,13 +13,13 @@ public class SS_FinalCheck : MonoBehaviour
     }
 
     private IEnumerator PressEffect() {
-        bool whileCondition = true;
+        bool sinking = true;
         float originalPosition = this.transform.position.y;
         // Sinks 0.02 every 0.05 s and stops once the drop exceeds 0.06 below the starting height.
-        while (whileCondition) {
+        while (sinking) {
             this.transform.position -= new Vector3(0.0f, 0.02f, 0.0f);
             if (this.transform.position.y < originalPosition - 0.06f) {
-                whileCondition = false;
+                sinking = false;
             }
             yield return new WaitForSeconds(0.05f);
         }
