@@ -10,7 +10,7 @@ public class ResolutionControl : MonoBehaviour
     List<Resolution> filteredResolutions;
 
     float currentRefreshRate;
-    float currentResolutionIndex = 0;
+    int currentResolutionIndex = 0;
     /// <summary>
     /// Only modes at the current refresh rate are listed, so dropdown entry i is
     /// filteredResolutions[i].
@@ -44,7 +44,7 @@ public class ResolutionControl : MonoBehaviour
             }
         }
         resolutionDropdown.AddOptions(options);
-        resolutionDropdown.value = (int)currentResolutionIndex;
+        resolutionDropdown.value = currentResolutionIndex;
         resolutionDropdown.RefreshShownValue();
     }
 

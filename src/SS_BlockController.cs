@@ -18,7 +18,6 @@ public class SS_BlockController : MonoBehaviour
 
         // The enum value indexes blocks, so its order must match the array and stay below its
         // length. Only that block stays active.
-        int blockValue =  (int)block;
-        blocks[blockValue].SetActive(true);
+        blocks[(int)block].SetActive(true);
     }
 }
